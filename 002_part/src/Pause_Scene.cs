@@ -36,6 +36,10 @@ public class Pause_Scene : MonoBehaviour {
 		}
 	}
 
+	public void pauseBtnScript(){
+		isPause = true;
+	}
+
 	public void resumeBtnScript(){
 		
 		isPause =false;

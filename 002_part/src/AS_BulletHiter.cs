@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AS_BulletHiter : MonoBehaviour {
+
+	public static int totalDestoryEnemy;
+}

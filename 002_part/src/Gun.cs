@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Gun : MonoBehaviour {
+
+	public static bool Zooming;
+	public static int AmmoIn;
+}

@@ -80,12 +80,10 @@ public class Level_Selection_Script : MonoBehaviour {
 		}
 
 
-		// Drawn before the full-screen logo, so the logo covers it wherever the logo texture is
-		// opaque.
+		GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), logo);
 		if (!isOpenlevel()) {
 			GUI.DrawTexture (new Rect ((Screen.width * (float)0.4) - (((Screen.width * (float)0.6) /2)) , (Screen.height * (float)0.42) - ((Screen.height * (float)0.4)/2), Screen.width * (float)0.75, Screen.height * (float)0.55  ), lockImage);
 		}
-		GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), logo);
 		setLockLevel();
 		setMissionText ();
 		

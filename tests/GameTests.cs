@@ -33,7 +33,6 @@ public class GameTests
 	string Label(string name) => host.Find(name).GetComponent<Text>().text;
 	string Said => output.ToString();
 
-	// Job 1
 	[Fact]
 	public void SoundStartsOnAndTogglesLabelPrefAndMusic()
 	{
@@ -48,7 +47,6 @@ public class GameTests
 		Assert.Contains("sound Menu", Said);
 	}
 
-	// Job 2
 	[Fact]
 	public void PlayShowsLoadingAndOpensSceneOne()
 	{
@@ -62,7 +60,6 @@ public class GameTests
 		Assert.EndsWith("load 1 level1", Said.Trim());
 	}
 
-	// Job 3
 	[Fact]
 	public void ShareAndMoreOpenTheirStorePages()
 	{
@@ -71,7 +68,6 @@ public class GameTests
 		Assert.Contains("url https://play.google.com/store/apps/dev?id=", Said);
 	}
 
-	// Job 4
 	[Fact]
 	public void EscapeTogglesQuitDialogAndYesQuits()
 	{
@@ -87,7 +83,6 @@ public class GameTests
 		Assert.Contains("quit", Said);
 	}
 
-	// Job 5
 	[Fact]
 	public void MenuRequestsBannerAndInterstitialAndSharesTheAds()
 	{
@@ -97,7 +92,7 @@ public class GameTests
 		Assert.Same(host.Find("Ads").GetComponent<GoogleMobileAdsDemoScript>(), Menu_GUI.adScript);
 	}
 
-	// Job 6: next arrow is at (900, 280), previous at (50, 280), Play at (500, 450).
+	// Next arrow is at (900, 280), previous at (50, 280), Play at (500, 450).
 	[Fact]
 	public void MissionSelectStepsPreviewsAndPlaysAnOpenMission()
 	{
@@ -142,7 +137,7 @@ public class GameTests
 		Assert.True(On("Heli"));
 	}
 
-	// Job 7: Retry at (350, 370), Menu at (550, 370), Next at (450, 270).
+	// Retry at (350, 370), Menu at (550, 370), Next at (450, 270).
 	[Fact]
 	public void LevelCompleteRetriesMenusAndNexts()
 	{
@@ -166,7 +161,7 @@ public class GameTests
 		Assert.Contains("load 1 level1", Said);
 	}
 
-	// Job 8: Retry at (350, 350), Menu at (550, 350).
+	// Retry at (350, 350), Menu at (550, 350).
 	[Fact]
 	public void GameOverRetriesAndGoesToMenu()
 	{
@@ -178,7 +173,6 @@ public class GameTests
 		Assert.EndsWith("load 0 Menu", Said.Trim());
 	}
 
-	// Job 9
 	[Fact]
 	public void PauseResumeReplayAndHome()
 	{
@@ -208,7 +202,6 @@ public class GameTests
 		Assert.Equal(1f, Time.timeScale);
 	}
 
-	// Job 10
 	[Fact]
 	public void NextLevelLoadsForTwoSecondsThenSwapsLevel()
 	{
@@ -232,7 +225,6 @@ public class GameTests
 		Assert.DoesNotContain("Exception", Said);
 	}
 
-	// Job 11
 	[Fact]
 	public void HelicopterFliesToItsExitAndDisappears()
 	{
@@ -244,7 +236,6 @@ public class GameTests
 		Assert.True((host.Find("HeliExit").transform.position - host.Find("Heli").transform.position).magnitude < 2);
 	}
 
-	// Job 12
 	[Fact]
 	public void ParachutistLandsThenHidesFacingThePlayer()
 	{
@@ -257,7 +248,6 @@ public class GameTests
 		Assert.True(parachutist.transform.forward.z < -0.9f);
 	}
 
-	// Job 13
 	[Fact]
 	public void RisingParachuteStopsNearItsTargetAndHides()
 	{

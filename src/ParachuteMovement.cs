@@ -47,7 +47,7 @@ public class ParachuteMovement : MonoBehaviour
 			// Don't overshoot
 			// Move at the maximum speed
 
-				transform.position += Vector3.Min(movementDirection * Time.deltaTime / (float)speedDiv, movementDirection.normalized * maxMovementSpeed * Time.deltaTime / 8);
+				transform.position += Vector3.Min(movementDirection * Time.deltaTime / speedDiv, movementDirection.normalized * maxMovementSpeed * Time.deltaTime / 8);
 		}
 
 		if (distance >= bottomPoint)
@@ -59,7 +59,7 @@ public class ParachuteMovement : MonoBehaviour
 			// turning to face player; needs a child and an Animation component.
 			Transform chute = gameObject.transform.GetChild(0);
 			chute.tag = "body";
-			((Animation)GetComponent(typeof(Animation))).Stop();
+			GetComponent<Animation>().Stop();
 			transform.LookAt(player.transform.position);
 			rend.enabled = false;
 		}

@@ -173,8 +173,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 
-		public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
-
 		// Calls the method, public or not, on every component that has it; an exception is printed, as Unity logs it.
 		public void SendMessage(string methodName)
 		{
@@ -196,7 +194,6 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 	}
 
 	public class Transform : Component, IEnumerable

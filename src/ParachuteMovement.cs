@@ -57,8 +57,7 @@ public class ParachuteMovement : MonoBehaviour
 		{
 			// Runs every frame below bottomPoint, repeatedly retagging, stopping animation and
 			// turning to face player; needs a child and an Animation component.
-			Transform chute = gameObject.transform.GetChild(0);
-			chute.tag = "body";
+			gameObject.transform.GetChild(0).tag = "body";
 			GetComponent<Animation>().Stop();
 			transform.LookAt(player.transform.position);
 			rend.enabled = false;

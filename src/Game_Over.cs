@@ -12,7 +12,7 @@ public class Game_Over : MonoBehaviour {
 	bool loadingStatus;
 	public GUIStyle retryBtn;
 	public GUIStyle menuBtn;
-	int i=0; 
+	int spinnerStep=0; 
 	
 	void Start(){
 		loadingStatus = false;
@@ -65,7 +65,7 @@ public class Game_Over : MonoBehaviour {
 		if (loadingStatus) {
 			
 			// Adds 10 degrees per OnGUI call, so speed follows how often OnGUI runs.
-			GUIUtility.RotateAroundPivot (i++*10,  new Vector2(trans_x,trans_y) );
+			GUIUtility.RotateAroundPivot (spinnerStep++*10,  new Vector2(trans_x,trans_y) );
 			GUI.DrawTexture (new Rect (Screen.width - ((Screen.width * (float)0.1)), 0 , Screen.width * (float)0.1, Screen.width * (float)0.1), loading);
 		} 
 		 

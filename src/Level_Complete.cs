@@ -11,7 +11,7 @@ using UnityEngine;
 		[ExecuteInEditMode]
 		public Texture2D loading;
 	bool loadingStatus;
-	int i=0;
+	int spinnerStep=0;
 		public GUIStyle retryBtn;
 		
 		public GUIStyle menuBtn;
@@ -93,7 +93,7 @@ using UnityEngine;
 				
 				// Spinner turns 10 degrees per OnGUI call around the centre of its top-right
 				// square.
-				GUIUtility.RotateAroundPivot (i++*10,  new Vector2(trans_x,trans_y) );
+				GUIUtility.RotateAroundPivot (spinnerStep++*10,  new Vector2(trans_x,trans_y) );
 				GUI.DrawTexture (new Rect (Screen.width - ((Screen.width * (float)0.1)), 0 , Screen.width * (float)0.1, Screen.width * (float)0.1), loading);
 			} 
 		 

@@ -41,7 +41,7 @@ public class Level_Selection_Script : MonoBehaviour {
 	public Texture2D missionText6;
 	int levelNo=1; 
 	public GUIStyle playBtn;
-	int i=0;
+	int spinnerStep=0;
 	public GameObject herdle;
 
 	/// <summary>
@@ -146,7 +146,7 @@ public class Level_Selection_Script : MonoBehaviour {
 		float trans_y=(Screen.width*(float)0.1)/2;
 		if (loadingStatus) {
 			
-			GUIUtility.RotateAroundPivot (i++*10,  new Vector2(trans_x,trans_y) );
+			GUIUtility.RotateAroundPivot (spinnerStep++*10,  new Vector2(trans_x,trans_y) );
 			GUI.DrawTexture (new Rect (Screen.width - ((Screen.width * (float)0.1)), 0 , Screen.width * (float)0.1, Screen.width * (float)0.1), loading);
 		} 
 	
